@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// While lane 1's push is active, pushes any projectile inside the trigger back toward its own
+/// side.
+/// </summary>
+public class LaneTrigger1 : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	void OnTriggerStay (Collider col) {
+
+
+        // Only projectile tags are affected; other colliders pass through untouched.
+        if (col.gameObject.tag == "P1Cube" || col.gameObject.tag == "P2Cube" || col.gameObject.tag == "P1Pyramid" || col.gameObject.tag == "P2Pyramid" || col.gameObject.tag == "P1Sphere" || col.gameObject.tag == "P2Sphere")
+
+        {
+
+            if (colorCycle.lane1Active == true)
+            {
+
+                if (col.gameObject.tag == "P1Cube" || col.gameObject.tag == "P1Pyramid" || col.gameObject.tag == "P1Sphere")
+
+
+                {
+
+                    // Player 1 shapes are pushed against this trigger's forward axis and player 2
+                    // shapes along it with the same force of 50, applied every physics step while
+                    // they stay inside.
+                    col.GetComponent<Rigidbody>().AddForce(gameObject.transform.forward*-50);
+
+
+                }
+
+                else if (col.gameObject.tag == "P2Cube" ||col.gameObject.tag == "P2Pyramid" || col.gameObject.tag=="P2Sphere")
+
+
+                {
+
+                    col.GetComponent<Rigidbody>().AddForce(gameObject.transform.forward * 50);
+
+
+                }
+
+                Debug.Log("YEAAAASSSS");
+            }
+
+        }
+    }
+}
