@@ -183,21 +183,16 @@ public static class Game {
         game.SphereRig2 = Shape<SphereMechanics>("SphereRig2", "P2Sphere");
         game.PyramidRig = Shape<PyriamidMechanics>("PyramidRig", "P1Pyramid");
         game.PyramidRig2 = Shape<PyriamidMechanics>("PyramidRig2", "P2Pyramid");
-        foreach (CubeMechanics cube in new[] { game.CubeRig, game.CubeRig2 }.Select(rig => rig.GetComponent<CubeMechanics>()))
-        {
-            cube.CubeP1 = game.CubeRig.gameObject;
-            cube.CubeP2 = game.CubeRig2.gameObject;
-        }
-        foreach (SphereMechanics sphere in new[] { game.SphereRig, game.SphereRig2 }.Select(rig => rig.GetComponent<SphereMechanics>()))
-        {
-            sphere.SphereP1 = game.SphereRig.gameObject;
-            sphere.SphereP2 = game.SphereRig2.gameObject;
-        }
-        foreach (PyriamidMechanics pyramid in new[] { game.PyramidRig, game.PyramidRig2 }.Select(rig => rig.GetComponent<PyriamidMechanics>()))
-        {
-            pyramid.PyramidP1 = game.PyramidRig.gameObject;
-            pyramid.PyramidP2 = game.PyramidRig2.gameObject;
-        }
+        // Each shape's fields point at its kind's two prefabs.
+        CubeMechanics cube1 = game.CubeRig.GetComponent<CubeMechanics>(), cube2 = game.CubeRig2.GetComponent<CubeMechanics>();
+        cube1.CubeP1 = cube2.CubeP1 = game.CubeRig.gameObject;
+        cube1.CubeP2 = cube2.CubeP2 = game.CubeRig2.gameObject;
+        SphereMechanics sphere1 = game.SphereRig.GetComponent<SphereMechanics>(), sphere2 = game.SphereRig2.GetComponent<SphereMechanics>();
+        sphere1.SphereP1 = sphere2.SphereP1 = game.SphereRig.gameObject;
+        sphere1.SphereP2 = sphere2.SphereP2 = game.SphereRig2.gameObject;
+        PyriamidMechanics pyramid1 = game.PyramidRig.GetComponent<PyriamidMechanics>(), pyramid2 = game.PyramidRig2.GetComponent<PyriamidMechanics>();
+        pyramid1.PyramidP1 = pyramid2.PyramidP1 = game.PyramidRig.gameObject;
+        pyramid1.PyramidP2 = pyramid2.PyramidP2 = game.PyramidRig2.gameObject;
         game.CubeTrans = Add("CubeSpawn", 0, 2, 0).transform;
         game.CubeTransOpp = Add("CubeSpawnOpp", 0, 2, 0).transform;
         game.SphereTrans = Add("SphereSpawn", 0, 2, 0).transform;
