@@ -90,15 +90,15 @@ public static class Game {
                 path = parent.gameObject.name + "/" + path;
             }
             string line = path + " [" + shown.tag + "] at " + shown.transform.position + " turned " + shown.transform.rotation.eulerAngles;
-            if (shown.GetComponent<SpriteRenderer>() != null)
+            if (shown.GetComponent<SpriteRenderer>() is SpriteRenderer sprite)
             {
-                line += " colour " + shown.GetComponent<SpriteRenderer>().color;
+                line += " colour " + sprite.color;
             }
-            if (shown.GetComponent<Image>() != null)
+            if (shown.GetComponent<Image>() is Image image)
             {
-                line += " scale " + shown.GetComponent<Image>().rectTransform.localScale;
+                line += " scale " + image.rectTransform.localScale;
             }
-            if (shown.GetComponent<CanvasRenderer>() != null && shown.GetComponent<CanvasRenderer>().GetMaterial().offsets.TryGetValue("_MainTex", out Vector2 offset))
+            if (shown.GetComponent<CanvasRenderer>() is CanvasRenderer canvas && canvas.GetMaterial().offsets.TryGetValue("_MainTex", out Vector2 offset))
             {
                 line += " texture offset " + offset;
             }

@@ -122,10 +122,11 @@ public class GameTests
     public void J5_LaneKeysShowOnlyTheChosenLanesIndicator()
     {
         InGame();
+        string[] indicators = { "P1a", "P1b", "P1c", "P2a", "P2b", "P2c" };
         Play("wait 1");
-        Assert.Equal("P1b P2b", string.Join(" ", new[] { "P1a", "P1b", "P1c", "P2a", "P2b", "P2c" }.Where(name => Find(name) != null)));
+        Assert.Equal("P1b P2b", string.Join(" ", indicators.Where(name => Find(name) != null)));
         Play("Q Keypad6");
-        Assert.Equal("P1a P2c", string.Join(" ", new[] { "P1a", "P1b", "P1c", "P2a", "P2b", "P2c" }.Where(name => Find(name) != null)));
+        Assert.Equal("P1a P2c", string.Join(" ", indicators.Where(name => Find(name) != null)));
     }
 
     [Fact]
