@@ -71,8 +71,9 @@ public class CubeMechanics : MonoBehaviour {
         }
 
         // Cube meets cube, from either side, is a tie: both vanish after one second so the tie
-        // sound and impact can play out.
-        if (col.gameObject.tag == "P2Cube" || col.gameObject.tag == "P1Cube")
+        // sound and impact can play out. Both cubes get the collision, so only the one with the
+        // lower instance ID handles it.
+        if ((col.gameObject.tag == "P2Cube" || col.gameObject.tag == "P1Cube") && gameObject.GetInstanceID() < col.gameObject.GetInstanceID())
 
         {
 

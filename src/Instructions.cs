@@ -79,11 +79,12 @@ public class Instructions : MonoBehaviour {
 	/// </summary>
 	public void InstructionsReset() {
 		offset = 0;
-		visible = false;
+		visible = true;
 		canvasMoving = false;
 		canvasRotating = false;
 		timeInABit = 0;
 		inABit = false;
+		translationRate = new Vector3(0, 0, 5);
 		Parent.position = OriginalPosition;
 		Parent.rotation = OriginalRotation;
 

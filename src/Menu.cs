@@ -106,6 +106,7 @@ public class Menu : MonoBehaviour {
 		canvasRotating = false;
 		timeInABit = 0;
 		inABit = false;
+		showInstrucitons = true;
 		InstructionPage.SetActive(true);
 		InstructionPage.GetComponent<Instructions>().InstructionsReset();
 		InstructionPage.SetActive(false);

@@ -76,7 +76,8 @@ public class PyriamidMechanics : MonoBehaviour
         if (PyramidP1.tag == "P1Pyramid")
         {
 
-            if (col.gameObject.tag == "P2Pyramid" || col.gameObject.tag == "P1Pyramid")
+            // Both pyramids get the collision, so only the one with the lower instance ID handles it.
+            if ((col.gameObject.tag == "P2Pyramid" || col.gameObject.tag == "P1Pyramid") && gameObject.GetInstanceID() < col.gameObject.GetInstanceID())
             {
 
                 // Both pyramids vanish after one second so the tie sound can play.

@@ -48,11 +48,11 @@ public class SphereMechanics : MonoBehaviour {
 			Hit3.Play();
 			gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0,0,-30);
 		}
-		// Two spheres meeting both play the tie sound and are removed after one second. Each hit
-		// also toggles the shared lane direction between 0 and 1.
+		// Two spheres meeting are a tie: both get the collision, so the one with the lower instance
+		// ID plays the tie sound, removes both after one second and advances the shared counter.
 		if(SphereP1.tag == "P1Sphere")
 		{
-			if(col.gameObject.tag == "P2Sphere" || col.gameObject.tag == "P1Sphere")
+			if((col.gameObject.tag == "P2Sphere" || col.gameObject.tag == "P1Sphere") && gameObject.GetInstanceID() < col.gameObject.GetInstanceID())
 			{
 				tie.Play();
 				Destroy(gameObject, 1);

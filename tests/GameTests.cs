@@ -116,6 +116,8 @@ public class GameTests
         Play("wait 200");
         Assert.Equal("(0.00, 10.00, 0.00) (280.00, 0.00, 0.00)", Find("Menu").transform.position + " " + Find("Menu").transform.rotation.eulerAngles);
         Assert.Null(Find("InstructionPage"));
+        Play("click Instructions", "wait 120");
+        Assert.NotNull(Find("InstructionPage"));
     }
 
     [Fact]
@@ -156,11 +158,11 @@ public class GameTests
         Assert.Empty(Shapes("P2Pyramid"));
         Assert.Equal(-30, cube.GetComponent<Rigidbody>().velocity.z);
 
-        // Each of the two cubes advances forward once.
+        // A tie advances forward once and plays the tie sound once.
         Play("W Keypad5", "A Keypad1");
         GameObject[] tied = { Shapes("P1Cube").Last(), Shapes("P2Cube").Single() };
         PlayUntil("sound tie");
-        Assert.Equal(2, colorCycle.forward);
+        Assert.Equal((1, 1), (colorCycle.forward, Printed("sound tie")));
         Play("wait 1");
         Assert.DoesNotContain(tied, shape => shape.destroyed);
         Play("wait 59");
@@ -186,6 +188,7 @@ public class GameTests
         Play(velocity == 0 ? "wait 60" : "wait 1");
         Assert.Empty(Shapes(loser));
         Assert.Equal(velocity == 0, survivor.destroyed);
+        Assert.Equal(velocity == 0 ? 1 : 0, colorCycle.forward);
     }
 
     [Fact]

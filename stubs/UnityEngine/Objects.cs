@@ -43,6 +43,8 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
+        static int instances;
+        readonly int instanceID = ++instances;
         public string tag = "Untagged";
         public bool activeSelf = true;
         public bool destroyed;
@@ -59,6 +61,8 @@ namespace UnityEngine
             if (!prefab)
                 Engine.scene.Add(this);
         }
+
+        public int GetInstanceID() => instanceID;
 
         public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
