@@ -328,7 +328,7 @@ public class GamePlayController : MonoBehaviour {
                     }
 
                     Rigidbody clone;
-                    clone = Instantiate(CubeRig, CubeTrans.position, CubeTrans.rotation) as Rigidbody;
+                    clone = Instantiate(CubeRig, CubeTrans.position, CubeTrans.rotation);
                     // The tag decides every collision rule and which side scores, so it must be
                     // set on each clone.
                     clone.gameObject.tag = "P1Cube";
@@ -377,7 +377,7 @@ public class GamePlayController : MonoBehaviour {
                     }
 
                     Rigidbody clone;
-                    clone = Instantiate(SphereRig, SphereTrans.position, SphereTrans.rotation) as Rigidbody;
+                    clone = Instantiate(SphereRig, SphereTrans.position, SphereTrans.rotation);
                     clone.gameObject.tag = "P1Sphere";
 
                 }
@@ -424,7 +424,7 @@ public class GamePlayController : MonoBehaviour {
                     }
 
                     Rigidbody clone;
-                    clone = Instantiate(PyramidRig, PyramidTrans.position, PyramidTrans.rotation) as Rigidbody;
+                    clone = Instantiate(PyramidRig, PyramidTrans.position, PyramidTrans.rotation);
                     clone.gameObject.tag = "P1Pyramid";
 
                 }
@@ -473,7 +473,7 @@ public class GamePlayController : MonoBehaviour {
                     }
 
                     Rigidbody clone;
-                    clone = Instantiate(CubeRig2, CubeTransOpp.position, CubeTransOpp.rotation) as Rigidbody;
+                    clone = Instantiate(CubeRig2, CubeTransOpp.position, CubeTransOpp.rotation);
                     clone.gameObject.tag = "P2Cube";
 
                 }
@@ -520,7 +520,7 @@ public class GamePlayController : MonoBehaviour {
                     }
 
                     Rigidbody clone;
-                    clone = Instantiate(SphereRig2, SphereTransOpp.position, SphereTransOpp.rotation) as Rigidbody;
+                    clone = Instantiate(SphereRig2, SphereTransOpp.position, SphereTransOpp.rotation);
                     clone.gameObject.tag = "P2Sphere";
                 }
 
@@ -566,7 +566,7 @@ public class GamePlayController : MonoBehaviour {
                     }
 
                     Rigidbody clone;
-                    clone = Instantiate(PyramidRig2, PyramidTransOpp.position, PyramidTransOpp.rotation) as Rigidbody;
+                    clone = Instantiate(PyramidRig2, PyramidTransOpp.position, PyramidTransOpp.rotation);
                     clone.gameObject.tag = "P2Pyramid";
                 }
 
