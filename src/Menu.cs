@@ -26,7 +26,7 @@ public class Menu : MonoBehaviour {
 	/// <summary>
 	/// Play clears this so the instruction page is only shown after Instructions was pressed.
 	/// </summary>
-	private bool showInstrucitons = true;
+	private bool showInstructions = true;
 	
 	// Use this for initialization
 	void Start () {
@@ -73,7 +73,7 @@ public class Menu : MonoBehaviour {
 		}
 		// The instruction page appears once more than 120 frames have passed, before the menu
 		// hides at 300.
-		if (timeInABit > 120 && showInstrucitons) {
+		if (timeInABit > 120 && showInstructions) {
 			InstructionPage.SetActive(true);
 		}
 		if (!canvasRotating && !canvasMoving && timeInABit > 300)
@@ -85,7 +85,7 @@ public class Menu : MonoBehaviour {
 	void PlayPress() {
 		canvasMoving = true;
 		canvasRotating = true;
-		showInstrucitons = false;
+		showInstructions = false;
 		inABit = true;
 	}
 
@@ -106,7 +106,7 @@ public class Menu : MonoBehaviour {
 		canvasRotating = false;
 		timeInABit = 0;
 		inABit = false;
-		showInstrucitons = true;
+		showInstructions = true;
 		InstructionPage.SetActive(true);
 		InstructionPage.GetComponent<Instructions>().InstructionsReset();
 		InstructionPage.SetActive(false);
