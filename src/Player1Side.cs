@@ -9,30 +9,30 @@ public class Player1Side : MonoBehaviour {
     public ScoreBoard _ScoreBoard;
     public GameObject CubeP2, SphereP2, PyramidP2;
 
-    void OnCollisionEnter(Collision Player1)
+    void OnCollisionEnter(Collision col)
     {
         // Each shape type scores the same single point.
-        if (Player1.gameObject.tag == "P2Cube")
+        if (col.gameObject.tag == "P2Cube")
         {
 
-            Destroy(Player1.gameObject);
+            Destroy(col.gameObject);
 
             _ScoreBoard.T2Scored();
 
         }
 
-        if (Player1.gameObject.tag == "P2Sphere")
+        if (col.gameObject.tag == "P2Sphere")
         {
 
-            Destroy(Player1.gameObject);
+            Destroy(col.gameObject);
 
             _ScoreBoard.T2Scored();
         }
 
-        if (Player1.gameObject.tag == "P2Pyramid")
+        if (col.gameObject.tag == "P2Pyramid")
         {
 
-            Destroy(Player1.gameObject);
+            Destroy(col.gameObject);
 
             _ScoreBoard.T2Scored();
         }

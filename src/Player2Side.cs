@@ -8,31 +8,31 @@ public class Player2Side : MonoBehaviour {
     public ScoreBoard _ScoreBoard;
     public GameObject CubeP1, SphereP1, PyramidP1;
 
-    void OnCollisionEnter(Collision Player2)
+    void OnCollisionEnter(Collision col)
     {
 
         // Each shape type scores the same single point.
-        if (Player2.gameObject.tag == "P1Cube")
+        if (col.gameObject.tag == "P1Cube")
         {
 
-            Destroy(Player2.gameObject);
+            Destroy(col.gameObject);
 
             _ScoreBoard.T1Scored();
 
         }
 
-        if (Player2.gameObject.tag == "P1Sphere")
+        if (col.gameObject.tag == "P1Sphere")
         {
 
-            Destroy(Player2.gameObject);
+            Destroy(col.gameObject);
 
             _ScoreBoard.T1Scored();
         }
 
-        if (Player2.gameObject.tag == "P1Pyramid")
+        if (col.gameObject.tag == "P1Pyramid")
         {
 
-            Destroy(Player2.gameObject);
+            Destroy(col.gameObject);
 
             _ScoreBoard.T1Scored();
         }
