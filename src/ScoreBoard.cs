@@ -43,10 +43,10 @@ public class ScoreBoard : MonoBehaviour {
 		{
 			Team2Score = 0;
 		}
-		// Capped at 5 so the bar never scales past full.
-		if(Team1Score >= 5)
+		// Capped at WinningScore so the bar never scales past full.
+		if(Team1Score >= WinningScore)
 		{
-			Team1Score = 5;
+			Team1Score = WinningScore;
 			_Winner.Player1Wins();
 		}
 		UpdateScoreBar();
@@ -59,9 +59,9 @@ public class ScoreBoard : MonoBehaviour {
 		{
 			Team1Score = 0;
 		}
-		if(Team2Score >= 5)
+		if(Team2Score >= WinningScore)
 		{
-			Team2Score = 5;
+			Team2Score = WinningScore;
 			_Winner.Player2Wins();
 		}
 		UpdateScoreBar();
