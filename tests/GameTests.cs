@@ -59,7 +59,7 @@ public class GameTests
     static int LitLane => colorCycle.lane1Active ? 1 : colorCycle.lane2Active ? 2 : 3;
 
     [Fact]
-    public void J1_SplashSpinsThenLoadsTheGameOnceAfterFourSeconds()
+    public void SplashSpinsThenLoadsTheGameOnceAfterFourSeconds()
     {
         Play("wait 240");
         Assert.Equal("Splash", SceneManager.GetActiveScene().name);
@@ -71,7 +71,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J2_PlayStartsTheThemeAndSendsTheMenuAway()
+    public void PlayStartsTheThemeAndSendsTheMenuAway()
     {
         InGame();
         Play("wait 100");
@@ -89,7 +89,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_InstructionsShowThePageUntilContinueSendsItAway()
+    public void InstructionsShowThePageUntilContinueSendsItAway()
     {
         InGame();
         Play("click Instructions", "wait 119");
@@ -106,7 +106,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_MenuResetPutsTheMenuBackInItsFirstPose()
+    public void MenuResetPutsTheMenuBackInItsFirstPose()
     {
         InGame();
         Menu menu = Find("Menu").GetComponent<Menu>();
@@ -121,7 +121,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J5_LaneKeysShowOnlyTheChosenLanesIndicator()
+    public void LaneKeysShowOnlyTheChosenLanesIndicator()
     {
         InGame();
         string[] indicators = { "P1a", "P1b", "P1c", "P2a", "P2b", "P2c" };
@@ -132,7 +132,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J6_TwoShotsPerLaneChoiceLandAtTheLanesMarkers()
+    public void TwoShotsPerLaneChoiceLandAtTheLanesMarkers()
     {
         InGame();
         Play("A", "Keypad1");
@@ -149,7 +149,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J7_CubeBeatsPyramidAndLikeShapesTie()
+    public void CubeBeatsPyramidAndLikeShapesTie()
     {
         InGame();
         Play("Q Keypad4", "A Keypad3");
@@ -192,7 +192,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J8_TheLitLaneMovesOnEveryNineTenthsOfASecond()
+    public void TheLitLaneMovesOnEveryNineTenthsOfASecond()
     {
         InGame();
         string lit = "1";
@@ -212,7 +212,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J9_TheLitLanePushesTheShapesInIt()
+    public void TheLitLanePushesTheShapesInIt()
     {
         InGame();
         Play("Q Keypad6", "A Keypad1", "wait 20");
@@ -223,7 +223,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J10_AShapeOnTheFarSideScores()
+    public void AShapeOnTheFarSideScores()
     {
         InGame();
         Play("Q", "A", "wait 200");
@@ -235,7 +235,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J11_FivePointsWinAndTheWinSoundPlaysOnce()
+    public void FivePointsWinAndTheWinSoundPlaysOnce()
     {
         InGame();
         Play("wait 1", "mouse 0", "mouse 0", "mouse 0", "mouse 0");
@@ -251,7 +251,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J12_MouseButtonsScoreForEachTeam()
+    public void MouseButtonsScoreForEachTeam()
     {
         InGame();
         Play("mouse 0");
@@ -261,7 +261,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J13_ResetReloadsTheScene()
+    public void ResetReloadsTheScene()
     {
         InGame();
         Play("mouse 0", "click Play", "Q", "A", "wait 600", "click Reset");
@@ -272,7 +272,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J14_ExitQuits()
+    public void ExitQuits()
     {
         InGame();
         Play("click Exit");
